@@ -19,6 +19,7 @@ public class LvEnd : MonoBehaviour
 
     public GameObject _copy1,_copy2,_copy3;
     public GameObject _endBubble;
+    public GameObject _alert;
     
     int charCount;
 
@@ -38,6 +39,7 @@ public class LvEnd : MonoBehaviour
         _copy2.SetActive(false);
         _copy3.SetActive(false);
         _endBubble.SetActive(false);
+        _alert.SetActive(false);
     }
 
     // Update is called once per frame
@@ -152,6 +154,8 @@ public class LvEnd : MonoBehaviour
 
     public void GoAlert()
     {
+        _alert.SetActive(true);
+        _alert.transform.DOScale(0f,0.5f).From().SetEase(Ease.OutBack);
     }
 
 

@@ -113,8 +113,8 @@ public class RandomWind : MonoBehaviour
             _windPower = windSpeed;
             _windPower.y = 0f;
             _windPower.x *=windStr;
-            // Layers 9 and 11 receive the full windSpeed vector.
-            other.attachedRigidbody.AddForce(windSpeed);
+            // Layers 9 and 11 are pushed sideways only, by the wind's x times windStr.
+            other.attachedRigidbody.AddForce(_windPower);
         }
     }
 
