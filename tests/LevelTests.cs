@@ -66,7 +66,7 @@ public class LevelTests : GameTest
         Begin();
         SingleFood first = MainCtrl.nowFood;
         Drop(1080);
-        while (MainCtrl.nowFood == first) Host.Frame();
+        for (int frame = 0; frame < 600 && MainCtrl.nowFood == first; frame++) Host.Frame();
 
         Press(true);
         Press(false);
