@@ -56,15 +56,13 @@ namespace UnityEngine
     {
         public static float Abs(float f) => Math.Abs(f);
         public static int Max(int a, int b) => Math.Max(a, b);
-        public static float Max(float a, float b) => Math.Max(a, b);
         public static float Clamp(float v, float min, float max) => Math.Clamp(v, min, max);
     }
 
-    /// <summary>One seeded source for the whole game; the host may seed it again.</summary>
+    /// <summary>One seeded source for the whole game.</summary>
     public static class Random
     {
-        static System.Random source = new System.Random(1);
-        public static void InitState(int seed) => source = new System.Random(seed);
+        static readonly System.Random source = new System.Random(1);
         public static float value => (float)source.NextDouble();
     }
 }
