@@ -132,13 +132,19 @@ public class LevelTests : GameTest
         Assert.True(MainCtrl.nowFood && Held);
     }
 
-    [Fact]
-    public void FoodStayingInTheWinZoneClearsTheLevel()
+    /// <summary>Plays the first level with a 1 s win zone over its plate and drops the food into it.</summary>
+    void DropIntoWinZone()
     {
         main = MainScene.Build();
         Trigger<WinZone>(new Vector3(0, -2, 0), new Vector3(6, 4, 2), true).stayTimeToWin = 1f;
         Begin();
         Drop(0);
+    }
+
+    [Fact]
+    public void FoodStayingInTheWinZoneClearsTheLevel()
+    {
+        DropIntoWinZone();
         Host.Wait(2.5f);
 
         Assert.Equal(1, Count("区域内过关"));
@@ -148,10 +154,7 @@ public class LevelTests : GameTest
     [Fact]
     public void AReplacedFoodRestartsTheWinZoneTimer()
     {
-        main = MainScene.Build();
-        Trigger<WinZone>(new Vector3(0, -2, 0), new Vector3(6, 4, 2), true).stayTimeToWin = 1f;
-        Begin();
-        Drop(0);
+        DropIntoWinZone();
         Host.Wait(1.6f);
         main.CreateFood();
         Host.Wait(0.8f);
