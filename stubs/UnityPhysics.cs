@@ -64,9 +64,10 @@ namespace UnityEngine
         internal bool Overlaps(Collider o)
         {
             const float skin = 1e-4f;
+            Vector3 min = Min, max = Max, otherMin = o.Min, otherMax = o.Max;
             for (int a = 0; a < 3; a++)
             {
-                if (Min[a] >= o.Max[a] - skin || Max[a] <= o.Min[a] + skin) return false;
+                if (min[a] >= otherMax[a] - skin || max[a] <= otherMin[a] + skin) return false;
             }
             return true;
         }
