@@ -90,7 +90,7 @@ public class Aim : MonoBehaviour
         
         Vector3 _createPos = new Vector3(0f,dftHeight,0f);
 
-        GameObject _newFood = Instantiate((GameObject)Resources.Load("Prefabs/Foods/"+MainCtrl.FoodNameA[(int)(Random.value*MainCtrl.FoodNameA.Length)]), _createPos, Quaternion.identity);
+        GameObject _newFood = Instantiate((GameObject)Resources.Load("Prefabs/Foods/"+MainCtrl.FoodNameA[Random.Range(0,MainCtrl.FoodNameA.Length)]), _createPos, Quaternion.identity);
         FoodList.Add(_newFood.GetComponent<SingleFood>());
         MainCtrl.nowFood = _newFood.GetComponent<SingleFood>();
         movePoint.transform.position = MainCtrl.nowFood.transform.position;

@@ -24,7 +24,6 @@ public class LvComplete : MonoBehaviour
         PlayerPrefs.SetInt("nowLv",MainCtrl.nowLv);
         PlayerPrefs.SetInt("playedLv",MainCtrl.playedLv);
 
-        StartPage._self.gameObject.SetActive(true);
         StartPage._self.ResetPage();
     }
 }

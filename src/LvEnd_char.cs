@@ -19,11 +19,13 @@ public class LvEnd_char : MonoBehaviour
     }
 
     /// <summary>
-    /// Matches by object name, so the border collider must be named exactly "border".
+    /// Matches by object name, so the border collider must be named exactly "border". A letter counts
+    /// once, on its first exit.
     /// </summary>
     private void OnTriggerExit(Collider other) {
-        if(other.name == "border")
+        if(other.name == "border" && !ifOut)
         {
+            ifOut = true;
             print("out");
             LvEnd._self.CharOut();
 

@@ -115,8 +115,7 @@ public class MainCtrl : MonoBehaviour
         // Spawn x is random in the middle half of DropLimit scaled to half screen width; with the
         // default (-1, 1) that is -0.5 to 0.5 times _W_half, and y is 2 units above the top edge.
         foodStartPos = new Vector3(((DropLimit.x+DropLimit.y)/2f +(DropLimit.y-DropLimit.x)*Random.value/2f - (DropLimit.y-DropLimit.x)/4f)*GameCameraSet._W_half, GameCameraSet._H_half + 2f, 0);
-        // Random.value can return 1, which gives an index equal to the array length.
-        GameObject _food = (GameObject)Resources.Load("Prefabs/Foods/"+FoodNameA[(int)(Random.value*FoodNameA.Length)]);
+        GameObject _food = (GameObject)Resources.Load("Prefabs/Foods/"+FoodNameA[Random.Range(0,FoodNameA.Length)]);
         // This scales the loaded prefab asset itself, so the size persists to later spawns until
         // it is set again.
         _food.transform.localScale = new Vector3(FoodSize,FoodSize,FoodSize);

@@ -32,15 +32,15 @@ public class SetTimeText : MonoBehaviour
             _minute = DateTime.Now.Minute.ToString();
         }
 
-        // 12-hour display in Chinese with morning and afternoon prefixes: hour 13 shows as 1, hour
-        // 12 stays 12, and hour 0 shows as 0.
-        if(DateTime.Now.Hour>12)
+        // 12-hour display in Chinese with morning and afternoon prefixes: hour 13 shows as 1, noon
+        // as 下午 12, and midnight as 上午 12.
+        if(DateTime.Now.Hour>=12)
         {
-            timeT = "下午 "+(DateTime.Now.Hour-12).ToString()+":"+_minute;
+            timeT = "下午 "+((DateTime.Now.Hour+11)%12+1).ToString()+":"+_minute;
         }
         else
         {
-            timeT = "上午 "+DateTime.Now.Hour.ToString()+":"+_minute; 
+            timeT = "上午 "+((DateTime.Now.Hour+11)%12+1).ToString()+":"+_minute; 
         }
         
 

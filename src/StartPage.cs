@@ -48,8 +48,10 @@ public class StartPage : MonoBehaviour
     private Color _tempColor;
     private void Show()
     {
-        // Restores alphas left at zero by the previous hide: the background goes to 0.95,
-        // everything else to fully opaque.
+        // Shown first, so that the renderers of a page hidden by HideThis are found. Restores alphas
+        // left at zero by the previous hide: the background goes to 0.95, everything else to fully
+        // opaque.
+        this.gameObject.SetActive(true);
         for (int i = 0; i < GetComponentsInChildren<SpriteRenderer>().Length; i++)
         {
             if (GetComponentsInChildren<SpriteRenderer>()[i] == bg)
@@ -65,7 +67,6 @@ public class StartPage : MonoBehaviour
             }
         }
 
-        this.gameObject.SetActive(true);
         lvNum.gameObject.SetActive(true);
         lvTitle.gameObject.SetActive(true);
 

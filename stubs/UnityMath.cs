@@ -64,5 +64,7 @@ namespace UnityEngine
     {
         static readonly System.Random source = new System.Random(1);
         public static float value => (float)source.NextDouble();
+        /// <summary>A whole number from min up to, not including, max.</summary>
+        public static int Range(int min, int max) => source.Next(min, max);
     }
 }

@@ -113,6 +113,7 @@ public class LevelTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("nowLv"));
         Assert.Equal(1, PlayerPrefs.GetInt("playedLv"));
         Assert.True(StartPage._self.gameObject.activeSelf);
+        Assert.Equal(0.95f, StartPage._self.bg.color.a, 3);
         Assert.Equal("02", Number);
         Assert.Equal("xx呐喊", Title);
         Assert.Equal("Lv4(Clone)", main.playingGame.name);

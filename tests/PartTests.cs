@@ -75,8 +75,8 @@ public class PartTests : GameTest
         string zone = Environment.GetEnvironmentVariable("TZ");
         try
         {
-            Assert.Equal("上午 0:05", At(new TimeSpan(0, 5, 0), text));
-            Assert.Equal("上午 12:30", At(new TimeSpan(12, 30, 0), text));
+            Assert.Equal("上午 12:05", At(new TimeSpan(0, 5, 0), text));
+            Assert.Equal("下午 12:30", At(new TimeSpan(12, 30, 0), text));
             Assert.Equal("下午 1:07", At(new TimeSpan(13, 7, 0), text));
         }
         finally
