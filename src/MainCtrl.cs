@@ -66,7 +66,7 @@ public class MainCtrl : MonoBehaviour
 
         disapearVFX.SetActive(false);
 
-        // Overwritten just below; only the 20 and 12 take effect.
+        // fail_times_Ad is overwritten just below with 20.
         fail_times_Ad = 0;
         failHintCount = 0;
 
