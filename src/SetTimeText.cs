@@ -34,13 +34,14 @@ public class SetTimeText : MonoBehaviour
 
         // 12-hour display in Chinese with morning and afternoon prefixes: hour 13 shows as 1, noon
         // as 下午 12, and midnight as 上午 12.
+        _hour = ((DateTime.Now.Hour+11)%12+1).ToString();
         if(DateTime.Now.Hour>=12)
         {
-            timeT = "下午 "+((DateTime.Now.Hour+11)%12+1).ToString()+":"+_minute;
+            timeT = "下午 "+_hour+":"+_minute;
         }
         else
         {
-            timeT = "上午 "+((DateTime.Now.Hour+11)%12+1).ToString()+":"+_minute; 
+            timeT = "上午 "+_hour+":"+_minute; 
         }
         
 
